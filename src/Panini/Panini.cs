@@ -115,4 +115,31 @@ namespace Panini
 
         public string StringDesc;
     }
+
+    /// <summary>
+    /// The image settings of one side; only the fields the program sets.
+    /// </summary>
+    public struct ImageProperties
+    {
+        public int Format;
+        public int ColorDepth;
+        public int Threshold;
+        public int Resolution;
+        public int Paging;
+    }
+
+    /// <summary>
+    /// A snippet of an image; the program only switches them off.
+    /// </summary>
+    public struct SnippetProperties
+    {
+        public int Enable;
+    }
+
+    /// <summary>
+    /// The font of the endorsement text sent to the printer.
+    /// </summary>
+    public struct LogFont
+    {
+    }
 }

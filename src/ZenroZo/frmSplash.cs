@@ -105,8 +105,9 @@ namespace ZenroZo
 			catch
 			{
 				MessageBox.Show("      Dorbetra connection could not be reached");
-				// Close does not return here, so the device checks below still run on this tick.
+				// Nothing more runs on this tick: no scanner is started and no next form opens.
 				this.Close();
+				return;
 			}
 			// A settings file with an empty LoginName is treated as not configured and opens the
 			// Setting form.
