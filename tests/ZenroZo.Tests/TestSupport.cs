@@ -56,6 +56,7 @@ namespace ZenroZo.Tests
             {
                 Directory.Delete(Hopper, true);
             }
+            global::Hopper.Track = null;
         }
 
         public static string Hopper
