@@ -1,6 +1,10 @@
 // Stand-in for Digital Check's DCCAPI module: the members the program calls, answering for the
 // shared hopper (stubs/Hopper.cs) instead of a scanner on USB.
 using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
 using System.Text;
 using System.Threading;
 
@@ -43,6 +47,16 @@ namespace ZenroZo
 
         /// <summary>The scanner answers only while the hopper is there.</summary>
         const int ERR_NO_SCANNER = -1;
+        const int ERR_HOPPER_EMPTY = -212;
+        const int ERR_JAM = -214;
+
+        const int MODEL_NUMBER = 230;
+        const string MODEL = "TS-230";
+        const string SERIAL = "TS230-004417";
+
+        static Dictionary<int, int> parameters = new Dictionary<int, int>();
+        static Dictionary<int, string> stringParameters = new Dictionary<int, string>();
+        static string batchEndorsement;
 
         public static int BUICInit()
         {
@@ -51,53 +65,109 @@ namespace ZenroZo
 
         public static int BUICSetParamString(int param, string value)
         {
+            stringParameters[param] = value;
             return 0;
         }
 
+        /// <summary>A parameter reads back what was set; 167 is the model number.</summary>
         public static int BUICGetParam(int param)
         {
-            return 0;
+            if (param == 167)
+            {
+                return MODEL_NUMBER;
+            }
+            int value;
+            return parameters.TryGetValue(param, out value) ? value : 0;
         }
 
         public static int BUICSetParam(int param, int value)
         {
+            parameters[param] = value;
             return 0;
         }
 
         public static int BUICGetScannerSerialNumber(StringBuilder serial, ref int val1, ref int val2)
         {
-            return ERR_NO_SCANNER;
+            if (!Hopper.Connected)
+            {
+                return ERR_NO_SCANNER;
+            }
+            serial.Append(SERIAL);
+            return 0;
         }
 
         public static int DCCDiagnosticInfo(StringBuilder info, int size)
         {
-            return ERR_NO_SCANNER;
+            if (!Hopper.Connected)
+            {
+                return ERR_NO_SCANNER;
+            }
+            info.Append("Digital Check scanner\nModel: " + MODEL + "\nSerial: " + SERIAL + "\n");
+            return 0;
         }
 
         public static int BUICGetScannerInfo(ref byte adapter, ref byte target, string vendor, string product, string release, int reserved)
         {
-            return ERR_NO_SCANNER;
+            return Hopper.Connected ? 0 : ERR_NO_SCANNER;
         }
 
+        /// <summary>1 while a document waits in the hopper or in the track.</summary>
         public static int BUICStatus()
         {
-            return 0;
+            return Hopper.HasDocument || Hopper.Track != null ? 1 : 0;
         }
 
         public static int BUICEjectDocument()
         {
+            Hopper.ClearTrack();
             return 0;
         }
 
+        /// <summary>
+        /// Feeds one document and writes its sides as TIFF to the files named. The back carries
+        /// the batch endorsement while the printer is on.
+        /// </summary>
         public static int DCCScan(string frontFile, string rearFile, string frontJpg, string rearJpg, StringBuilder micr,
             ref int finalQA, ref int finalContrast, ref typDocStatus status)
         {
-            return ERR_NO_SCANNER;
+            if (!Hopper.Connected)
+            {
+                return ERR_NO_SCANNER;
+            }
+            if (Hopper.Track != null)
+            {
+                return ERR_JAM;
+            }
+            Hopper.Document doc = Hopper.Feed();
+            if (doc == null)
+            {
+                return ERR_HOPPER_EMPTY;
+            }
+            if (doc.Jam)
+            {
+                return ERR_JAM;
+            }
+            using (Bitmap front = Hopper.RenderFront(doc))
+            using (Bitmap back = Hopper.RenderBack(BUICGetParam(BPARAM_PRINTER) == 1 ? batchEndorsement : null))
+            {
+                front.Save(frontFile, ImageFormat.Tiff);
+                back.Save(rearFile, ImageFormat.Tiff);
+                // The size in tenths of an inch at 200 dpi: length in the high byte, height in the low.
+                status.DocSizeInTenths = (front.Width / 20) * 256 + front.Height / 20;
+            }
+            micr.Clear();
+            micr.Append(doc.Micr);
+            status.MICRQualityStatus = doc.Micr.Length > 0 ? 10 : 0;
+            status.Skew = 0;
+            status.CompressedImgSize = (int)new FileInfo(frontFile).Length;
+            return 0;
         }
 
+        /// <summary>Sets the endorsement text printed on the back of each document.</summary>
         public static int DCCBatchPrintBMP(string text, int offset, int reserved, int startCounter, int increment,
             int textHeight, int p7, int p8, int p9, int p10, string font)
         {
+            batchEndorsement = text;
             return 0;
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -57,6 +58,8 @@ namespace ZenroZo.Tests
                 Directory.Delete(Hopper, true);
             }
             global::Hopper.Track = null;
+            // As at a fresh start of the program.
+            DCCAPI.AutoScanFlag = false;
         }
 
         public static string Hopper
@@ -86,6 +89,57 @@ namespace ZenroZo.Tests
         public static T Open<T>() where T : Form
         {
             return Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible);
+        }
+
+        /// <summary>
+        /// Starts the program from the splash and logs in, as a user does; the login name is the
+        /// one the Login form shows unless another is given.
+        /// </summary>
+        public static Scan LoginToScan(string loginName = null)
+        {
+            new frmSplash().Show();
+            Pump(() => Open<Login>() != null);
+            Login login = Open<Login>();
+            login.txtpropid.Text = "P-42";
+            login.txtloginname.Text = loginName ?? login.txtloginname.Text;
+            login.txtpassword.Text = "secret";
+            login.btnlogin.PerformClick();
+            return Open<Scan>();
+        }
+
+        /// <summary>A Scan form logged in as Login opens it.</summary>
+        public static Scan ShowScan(string loginName = "tester")
+        {
+            Scan scan = new Scan();
+            scan.lblpropid.Text = "P-42";
+            scan.lblloginname.Text = loginName;
+            scan.lblpassword.Text = "secret";
+            scan.Show();
+            return scan;
+        }
+
+        /// <summary>Whether an image file has anything drawn on its white.</summary>
+        public static bool HasInk(string file)
+        {
+            using (Bitmap bmp = new Bitmap(file))
+            {
+                for (int y = 0; y < bmp.Height; y += 2)
+                {
+                    for (int x = 0; x < bmp.Width; x += 2)
+                    {
+                        if (bmp.GetPixel(x, y).GetBrightness() < 0.5)
+                        {
+                            return true;
+                        }
+                    }
+                }
+            }
+            return false;
+        }
+
+        public static object Field(object target, string name)
+        {
+            return target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
         }
 
         /// <summary>Raises a control's Click as a user's click does.</summary>
