@@ -106,6 +106,17 @@ namespace ZenroZo.Tests
         }
 
         [Fact]
+        public void SettingsLinkOpensSettingFromScan()
+        {
+            TestSupport.Setup();
+            Scan scan = TestSupport.ShowScan();
+            TestSupport.Pump(() => TestSupport.Field(scan, "Apiname") != null);
+            TestSupport.Click(scan.lblsettings);
+            Assert.Equal("formscan", TestSupport.Open<Setting>().lblfromscan.Text);
+            Assert.False(scan.Visible);
+        }
+
+        [Fact]
         public void AboutOpensFromScan()
         {
             TestSupport.Setup();
