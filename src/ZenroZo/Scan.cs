@@ -470,6 +470,7 @@ namespace ZenroZo
                 sp.OnPageComp += new OnPageEventHandler(OnPage);
                 sp.OnePageComp += new OnePageCompletedEventHandler(OnItem);
                 sp.ScanComp += new ScanCompletedEventHandler(OnScanDone);
+                Probe();
                 if (schkstart.Equals("YES"))
                 {
                     btnstartscan.Visible = true;
@@ -2892,8 +2893,10 @@ namespace ZenroZo
             else if (Apiname.Equals("Canon",StringComparison.CurrentCultureIgnoreCase))
             {
                 // For Canon, clearing the track is only a write of 1 to parameter 176. The buttons
-                // disabled above are not re-enabled on this path.
+                // disabled above are enabled again after it.
                 ScanCRNet.Csd.ParSet (176, 1);
+                pbcleartrack.Enabled = true;
+                btnstartscan.Enabled = true;
             }
 
         }
