@@ -761,6 +761,7 @@ namespace ZenroZo
                             }else
                             {
                                 bScanning = false;
+                                updatedbrec(dbrecid);
                                 canonbatch();
                             }
                         }
