@@ -20,8 +20,8 @@ namespace ScanCRNet
 
     /// <summary>
     /// The scanner session and its parameters. ProbeEx opens the session and Terminate ends it.
-    /// Each call returns the device status: 0, or ERR_JAM while a jammed document is held in the
-    /// track (parameter 179 then reads ERR_JAM too) until ParSet(176, 1) clears the track.
+    /// Each call returns 0 while the session is open. Parameter 179 reads ERR_JAM while a jammed
+    /// document is held in the track, until ParSet(176, 1) clears it; a scan then stops at once.
     /// </summary>
     public static class Csd
     {
@@ -102,7 +102,7 @@ namespace ScanCRNet
             {
                 if (id == PAR_STATUS)
                 {
-                    value = Status();
+                    value = Hopper.Track != null ? ERR_JAM : 0;
                 }
                 else if (open)
                 {
@@ -181,11 +181,7 @@ namespace ScanCRNet
         /// <summary>The device status; call under Sync.</summary>
         internal static int Status()
         {
-            if (!open)
-            {
-                return ERR_NOT_OPEN;
-            }
-            return Hopper.Track != null ? ERR_JAM : 0;
+            return open ? 0 : ERR_NOT_OPEN;
         }
 
         /// <summary>One device runs one scan at a time.</summary>
@@ -219,7 +215,7 @@ namespace ScanCRNet
         {
             lock (Sync)
             {
-                status = Status();
+                status = Hopper.Track != null ? ERR_JAM : Status();
                 if (status != 0 || stopRequested)
                 {
                     return null;
