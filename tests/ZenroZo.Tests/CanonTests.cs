@@ -15,11 +15,7 @@ namespace ZenroZo.Tests
         /// <summary>Opens Scan as Login does, and waits until it has probed the scanner.</summary>
         static Scan OpenScan()
         {
-            Scan scan = new Scan();
-            scan.lblpropid.Text = "P-42";
-            scan.lblloginname.Text = "tester";
-            scan.lblpassword.Text = "secret";
-            scan.Show();
+            Scan scan = TestSupport.ShowScan();
             TestSupport.Pump(() => scan.lblsnno.Text == "290");
             return scan;
         }

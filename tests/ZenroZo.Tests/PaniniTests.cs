@@ -1,5 +1,4 @@
 using System.Diagnostics;
-using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -39,7 +38,7 @@ namespace ZenroZo.Tests
                     "Enable Start Button", "YES");
                 TestSupport.AddDocument("a", LineA, "PAY TO THE ORDER OF ZENROZO");
                 TestSupport.AddDocument("b", LineB);
-                Scan scan = OpenScan("P-42");
+                Scan scan = TestSupport.ShowScan();
                 TestSupport.Pump(() => scan.btnstartscan.Visible && scan.btnstartscan.Enabled);
                 Assert.Equal("Click Start Button to start scanning... ", Status(scan));
                 Assert.NotEqual("label3", scan.lblsnno.Text);
@@ -50,10 +49,10 @@ namespace ZenroZo.Tests
                 Assert.Equal(new[] { "1", "tester", "P-42", "t021000021t123456789o1001", "Vision X=Panini", scan.lblsnno.Text },
                     server.Checks[0]);
                 Assert.Equal("t021000021t987654321o1002", server.Checks[1][3]);
-                Assert.True(HasDarkPixels(Path.Combine(server.Folder, "0001_front.tif")));
+                Assert.True(TestSupport.HasInk(Path.Combine(server.Folder, "0001_front.tif")));
                 // PrinterText, endorsed on the back of each check.
-                Assert.True(HasDarkPixels(Path.Combine(server.Folder, "0001_back.tif")));
-                Assert.True(HasDarkPixels(Path.Combine(server.Folder, "0002_back.tif")));
+                Assert.True(TestSupport.HasInk(Path.Combine(server.Folder, "0001_back.tif")));
+                Assert.True(TestSupport.HasInk(Path.Combine(server.Folder, "0002_back.tif")));
                 Assert.Empty(Directory.GetFiles(TestSupport.Hopper, "*.txt"));
             }
         }
@@ -66,7 +65,7 @@ namespace ZenroZo.Tests
                 TestSupport.Setup("URL Data", server.Url, "LoginName", "tester", "Device", "Vision X=Panini",
                     "Enable Start Button", "NO");
                 TestSupport.AddDocument("a", LineA);
-                Scan scan = OpenScan("P-42");
+                Scan scan = TestSupport.ShowScan();
                 TestSupport.Pump(() => server.Checks.Length == 1, 60);
                 Assert.Equal("t021000021t123456789o1001", server.Checks[0][3]);
 
@@ -89,7 +88,7 @@ namespace ZenroZo.Tests
                 TestSupport.AddDocument("a", LineA);
                 TestSupport.AddDocument("b", ":021000021:555555555<1003", "JAM");
                 TestSupport.AddDocument("c", LineB);
-                Scan scan = OpenScan("P-42");
+                Scan scan = TestSupport.ShowScan();
                 TestSupport.Pump(() => Status(scan) == "Please Clear Track", 60);
                 Assert.Single(server.Checks);
 
@@ -121,7 +120,7 @@ namespace ZenroZo.Tests
                     "Enable Start Button", "YES");
                 TestSupport.AddDocument("a", LineA);
                 TestSupport.AddDocument("b", LineB);
-                Scan scan = OpenScan("P-42");
+                Scan scan = TestSupport.ShowScan();
                 TestSupport.Pump(() => scan.btnstartscan.Visible && scan.btnstartscan.Enabled);
 
                 scan.btnstartscan.PerformClick();
@@ -133,38 +132,9 @@ namespace ZenroZo.Tests
             }
         }
 
-        /// <summary>Opens Scan as Login does, with the property id, login name and password.</summary>
-        static Scan OpenScan(string propid)
-        {
-            Scan scan = new Scan();
-            scan.lblpropid.Text = propid;
-            scan.lblloginname.Text = "tester";
-            scan.lblpassword.Text = "secret";
-            scan.Show();
-            return scan;
-        }
-
         static string Status(Scan scan)
         {
             return scan.statusStrip1.Items[0].Text;
-        }
-
-        static bool HasDarkPixels(string file)
-        {
-            using (Bitmap bitmap = new Bitmap(file))
-            {
-                for (int y = 0; y < bitmap.Height; y++)
-                {
-                    for (int x = 0; x < bitmap.Width; x++)
-                    {
-                        if (bitmap.GetPixel(x, y).GetBrightness() < 0.5f)
-                        {
-                            return true;
-                        }
-                    }
-                }
-            }
-            return false;
         }
     }
 }
