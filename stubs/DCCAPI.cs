@@ -55,7 +55,6 @@ namespace ZenroZo
         const string SERIAL = "TS230-004417";
 
         static Dictionary<int, int> parameters = new Dictionary<int, int>();
-        static Dictionary<int, string> stringParameters = new Dictionary<int, string>();
         static string batchEndorsement;
 
         public static int BUICInit()
@@ -65,7 +64,6 @@ namespace ZenroZo
 
         public static int BUICSetParamString(int param, string value)
         {
-            stringParameters[param] = value;
             return 0;
         }
 
