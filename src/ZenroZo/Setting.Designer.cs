@@ -208,7 +208,7 @@ namespace ZenroZo
             this.lblfromscan.AutoSize = true;
             this.lblfromscan.Location = new System.Drawing.Point(90, 335);
             this.lblfromscan.Name = "lblfromscan";
-            this.lblfromscan.Text = "fromscan";
+            this.lblfromscan.Text = "";
             this.lblfromscan.Visible = false;
             // 
             // btnsave

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 using Galvodor.AppCode;
@@ -7,7 +8,8 @@ namespace ZenroZo
 {
     /// <summary>
     /// Shows the [ScannerDetail] values of Settings.INI. Save writes them and starts the program
-    /// again from the splash; closing the form without saving ends the program.
+    /// again: from the splash when opened by the splash, as a new process when opened from Scan.
+    /// Closing the form without saving ends the program.
     /// </summary>
     public partial class Setting : Form
     {
@@ -49,6 +51,11 @@ namespace ZenroZo
             INIFile.WriteValue("ScannerDetail", "BackContrast", txtbackcontrast.Text, ini);
             INIFile.WriteValue("ScannerDetail", "Run Program Minimized", cmbminimized.Text, ini);
 
+            if (lblfromscan.Text == "formscan")
+            {
+                Process.Start(Application.ExecutablePath);
+                Environment.Exit(0);
+            }
             frmSplash frmsplash = new frmSplash();
             frmsplash.Show();
             this.Hide();
