@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -32,8 +31,7 @@ namespace ZenroZo.Tests
         static void Settle()
         {
             TestSupport.HideForms();
-            Stopwatch watch = Stopwatch.StartNew();
-            TestSupport.Pump(() => watch.Elapsed.TotalSeconds > 1.5);
+            TestSupport.PumpFor(1.5);
         }
 
         static void AssertStored(Server server, int number, string micrline)
@@ -105,8 +103,7 @@ namespace ZenroZo.Tests
                 Scan scan = OpenScan();
                 Assert.False(scan.btnstartscan.Visible);
                 // The timer's scans end with the empty hopper's error until documents arrive.
-                Stopwatch watch = Stopwatch.StartNew();
-                TestSupport.Pump(() => watch.Elapsed.TotalSeconds > 2.5);
+                TestSupport.PumpFor(2.5);
                 Assert.Empty(server.Checks);
 
                 TestSupport.AddDocument("a", ":021000021:123456789<1001");
@@ -114,8 +111,7 @@ namespace ZenroZo.Tests
                 TestSupport.Pump(() => server.Checks.Length == 2, 60);
                 TestSupport.AddDocument("c", ":021000021:555555555<1003");
                 TestSupport.Pump(() => server.Checks.Length >= 3, 60);
-                watch.Restart();
-                TestSupport.Pump(() => watch.Elapsed.TotalSeconds > 3);
+                TestSupport.PumpFor(3);
 
                 Assert.Equal(3, server.Checks.Length);
                 AssertStored(server, 1, "t021000021t123456789o1001");
@@ -142,8 +138,7 @@ namespace ZenroZo.Tests
                 scan.btnstartscan.PerformClick();
                 // The jam stops the scan: b stays in the track, c in the hopper, nothing is sent.
                 TestSupport.Pump(() => global::Hopper.Track != null);
-                Stopwatch watch = Stopwatch.StartNew();
-                TestSupport.Pump(() => watch.Elapsed.TotalSeconds > 1.5);
+                TestSupport.PumpFor(1.5);
                 Assert.Equal("b.txt", Path.GetFileName(global::Hopper.Track.File));
                 Assert.True(File.Exists(Path.Combine(TestSupport.Hopper, "c.txt")));
                 Assert.Empty(server.Checks);

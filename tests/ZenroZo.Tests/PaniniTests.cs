@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -93,8 +92,7 @@ namespace ZenroZo.Tests
                 Assert.Single(server.Checks);
 
                 // Nothing more is fed while the track is blocked, though the feeder holds c.
-                Stopwatch watch = Stopwatch.StartNew();
-                TestSupport.Pump(() => watch.Elapsed.TotalSeconds > 3);
+                TestSupport.PumpFor(3);
                 Assert.True(File.Exists(Path.Combine(TestSupport.Hopper, "b.txt")));
                 Assert.True(File.Exists(Path.Combine(TestSupport.Hopper, "c.txt")));
                 Assert.Equal("Please Clear Track", Status(scan));

@@ -86,6 +86,13 @@ namespace ZenroZo.Tests
             }
         }
 
+        /// <summary>Pumps the message loop for the given number of seconds.</summary>
+        public static void PumpFor(double seconds)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            Pump(() => watch.Elapsed.TotalSeconds > seconds);
+        }
+
         public static T Open<T>() where T : Form
         {
             return Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible);
