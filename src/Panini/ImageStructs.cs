@@ -136,7 +136,7 @@ namespace Panini
       {
         CompressedImage[] images = new CompressedImage[10];
         IntPtr ptr = Images;
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < 10; i++)
         {
           images[i] = (CompressedImage)Marshal.PtrToStructure(ptr, typeof(CompressedImage));
           Marshal.DestroyStructure(ptr, typeof(CompressedImage));

@@ -444,7 +444,9 @@ namespace ZenroZo
                     StartUp();
                     pbcleartrack.Visible = true;
                     // In automatic Panini mode the feeder is polled every 2 s, and scanning starts
-                    // whenever it holds a document.
+                    // whenever it holds a document. A poll left from an earlier run of this method
+                    // stops first.
+                    if (tmpaninifeed != null) tmpaninifeed.Stop();
                     tmpaninifeed = new System.Windows.Forms.Timer();
                     tmpaninifeed.Interval = 2000;
                     tmpaninifeed.Tick += new EventHandler(tmpaninifeed_Tick);
@@ -528,7 +530,7 @@ namespace ZenroZo
             }
             catch (Exception)
             {
-
+                bScanning = false;
             }
         }
 
@@ -625,10 +627,12 @@ namespace ZenroZo
                 imgfront = Image.FromFile(this.simagefrontname);
                 imgfront.Save(fifrom, System.Drawing.Imaging.ImageFormat.Tiff);
                 var inArrayFrom = fifrom.ToArray();
+                imgfront.Dispose();
                 var fiback = new MemoryStream();
                 imgback = Image.FromFile(this.simagebackname);
                 imgback.Save(fiback, System.Drawing.Imaging.ImageFormat.Tiff);
                 var inArrayback = fiback.ToArray();
+                imgback.Dispose();
 
                 XmlDocument xDoc = new XmlDocument();
 
@@ -965,6 +969,7 @@ namespace ZenroZo
                 finally
                 {
                     reader = null;
+                    if (response != null) response.Close();
                     response = null;
                     webRequest = null;
 
@@ -1344,6 +1349,7 @@ namespace ZenroZo
                             iMicr_Mismatch = DCCAPI.BUICGetParam(228);
                             iPocket = DCCAPI.BUICGetParam(229);
                             simagefrontname = DCCAPI.mstrPath + "\\Images\\F" + (mlngItems + 1).ToString("0000000") + ".tif";
+                            if (pbfront.Image != null) pbfront.Image.Dispose();
                             pbfront.Image = Image.FromFile(simagefrontname);
 
                             this.pbfront.Invalidate();
@@ -1752,7 +1758,7 @@ namespace ZenroZo
             if (DCCAPI.sDispImgB == "FT")
             { iret = DCCAPI.BUICSetImageMultPage(sFrontImageFile, 1, 2); }
             else if (DCCAPI.sDispImgB == "BT")
-            { iret = DCCAPI.BUICSetImageMultPage(sFrontImageFile, 1, 2); }
+            { iret = DCCAPI.BUICSetImageMultPage(sRearImageFile, 1, 2); }
             else if (DCCAPI.sDispImgB == "FJ")
             { iret = DCCAPI.BUICSetImageMultPage(sFrontJpg, 1, 2); }
             else if (DCCAPI.sDispImgB == "BJ")
@@ -2336,7 +2342,7 @@ namespace ZenroZo
             }
 
             nStatus = Csd.ParGet(179, ref nValue);
-            if (nStatus == 7)
+            if (nValue == 7)
             {
                 MessageBox.Show("jam");
             }
@@ -2561,7 +2567,7 @@ namespace ZenroZo
         #region batch
         /// <summary>
         /// A new async scan starts only when no scan is running and parameter 198 reads back with
-        /// status 0. Any exception is swallowed, so a failed start leaves bScanning unchanged.
+        /// status 0. Any exception is swallowed, and a failed start leaves bScanning false.
         /// </summary>
         public void canonbatch()
         {
@@ -2581,7 +2587,7 @@ namespace ZenroZo
             }
             catch (Exception)
             {
-
+                bScanning = false;
             }
         }
         #endregion
@@ -2704,23 +2710,25 @@ namespace ZenroZo
             try
             {
 
-                OleDbConnection Conn = new OleDbConnection(strconndb);
-                Conn.Open();
-                OleDbDataAdapter da = new OleDbDataAdapter("SELECT * FROM ScanChecks", Conn);
-                OleDbCommandBuilder cb = new OleDbCommandBuilder(da);
-                da.MissingSchemaAction = MissingSchemaAction.AddWithKey;
-                da.Fill(ds, "ScanChecks");
-                DataRow dr = ds.Tables["ScanChecks"].NewRow();
+                using (OleDbConnection Conn = new OleDbConnection(strconndb))
+                {
+                    Conn.Open();
+                    OleDbDataAdapter da = new OleDbDataAdapter("SELECT * FROM ScanChecks", Conn);
+                    OleDbCommandBuilder cb = new OleDbCommandBuilder(da);
+                    da.MissingSchemaAction = MissingSchemaAction.AddWithKey;
+                    da.Fill(ds, "ScanChecks");
+                    DataRow dr = ds.Tables["ScanChecks"].NewRow();
 
-                dr["Status"] = "Scanned";
-                dr["RAW_MICR"] = Globals.gstrMICR;
-                dr["FrontImageName"] = Globals.gstrFrontImageName;
-                dr["BackImageName"] = Globals.gstrBackImageName;
+                    dr["Status"] = "Scanned";
+                    dr["RAW_MICR"] = Globals.gstrMICR;
+                    dr["FrontImageName"] = Globals.gstrFrontImageName;
+                    dr["BackImageName"] = Globals.gstrBackImageName;
 
 
-                ds.Tables["ScanChecks"].Rows.Add(dr);
-                da.Update(ds, "ScanChecks");
-                Conn.Close();
+                    ds.Tables["ScanChecks"].Rows.Add(dr);
+                    da.Update(ds, "ScanChecks");
+                    Conn.Close();
+                }
             }
             catch (Exception e)
             {
@@ -2743,6 +2751,7 @@ namespace ZenroZo
                 dbrecid = Convert.ToInt32(dstempdata.Tables[0].Rows[i]["ID"].ToString());
 
                 simagefrontname = dstempdata.Tables[0].Rows[i]["FrontImageName"].ToString();
+                if (pbfront.Image != null) pbfront.Image.Dispose();
                 pbfront.Image = Image.FromFile(simagefrontname);
                 this.pbfront.Invalidate();
                 pbfront.Update();

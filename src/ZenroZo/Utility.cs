@@ -26,9 +26,11 @@ namespace ZenroZo
             {
                 // Appends to Errors.log next to the executable, so DCCAPI.mstrPath must already be
                 // set.
-                StreamWriter sw = new StreamWriter(DCCAPI.mstrPath + @"\" + "Errors.log", true);
-                sw.WriteLine(DCCAPI.arrErrorList[err]);
-                sw.Close();
+                using (StreamWriter sw = new StreamWriter(DCCAPI.mstrPath + @"\" + "Errors.log", true))
+                {
+                    sw.WriteLine(DCCAPI.arrErrorList[err]);
+                    sw.Close();
+                }
             }
             catch (Exception e)
             {
@@ -48,22 +50,25 @@ namespace ZenroZo
             int nMsgNum = 0;
             if (File.Exists(DCCAPI.mstrPath + @"\" + "DCC.ini"))
             {
-                StreamReader sr = new StreamReader(DCCAPI.mstrPath + @"\" + "DCC.ini");
-                // Peek returns -1 at end of file, so the loop stops there.
-                while (sr.Peek() > 0)
+                using (StreamReader sr = new StreamReader(DCCAPI.mstrPath + @"\" + "DCC.ini"))
                 {
-                    string readInLine = sr.ReadLine();
-                    sLine = readInLine;
-                    // nEqual is the position just past the first comma, or 0 when the line has no
-                    // comma.
-                    nEqual = readInLine.IndexOf(',') + 1;
-                    sErr = readInLine.Substring(0, Math.Min(sLine.Length, nEqual - 1));
-                    // Takes the text after the comma and parses it as an integer. A non-numeric
-                    // value throws FormatException out of errLoader.
-                    nMsgNum = int.Parse(sLine.Substring(sLine.Length - Math.Min(sLine.Length, sLine.Length - nEqual)).Trim());
-                    DCCAPI.arrErrorList[nMsgNum] = sErr;
+                    // Peek returns -1 at end of file, so the loop stops there.
+                    while (sr.Peek() > 0)
+                    {
+                        string readInLine = sr.ReadLine();
+                        sLine = readInLine;
+                        // nEqual is the position just past the first comma, or 0 when the line has no
+                        // comma. Such a line, a blank one among them, holds no message and is skipped.
+                        nEqual = readInLine.IndexOf(',') + 1;
+                        if (nEqual == 0) continue;
+                        sErr = readInLine.Substring(0, Math.Min(sLine.Length, nEqual - 1));
+                        // Takes the text after the comma and parses it as an integer. A non-numeric
+                        // value throws FormatException out of errLoader.
+                        nMsgNum = int.Parse(sLine.Substring(sLine.Length - Math.Min(sLine.Length, sLine.Length - nEqual)).Trim());
+                        DCCAPI.arrErrorList[nMsgNum] = sErr;
+                    }
+                    sr.Close();
                 }
-                sr.Close();
             }
         }
         /// <summary> 

@@ -133,7 +133,7 @@ namespace ZenroZo
 						// Looks for another process with the same name. If one exists with a
 						// different start time, this instance exits.
 						Process[] thisProc = Process.GetProcessesByName(Process.GetCurrentProcess().ProcessName);
-						if (thisProc.Length > 1 && (Process.GetCurrentProcess().StartTime != thisProc[0].StartTime))
+						if (thisProc.Length > 1 && Array.Exists(thisProc, p => p.StartTime != Process.GetCurrentProcess().StartTime))
 						{
 							MessageBox.Show("Application already running", System.Windows.Forms.Application.ProductName);
 							Environment.Exit(0);
@@ -244,7 +244,7 @@ namespace ZenroZo
 			{
 				Setting frmsetting = new Setting();
 				frmsetting.Show();
-				Environment.Exit(0);
+				this.Hide();
 			}
 		}
 
@@ -564,11 +564,13 @@ namespace ZenroZo
 		{
 			try
 			{
-				System.Data.OleDb.OleDbConnection con = new OleDbConnection(strconndb);
-				con.Open();
-				System.Data.OleDb.OleDbCommand cmd = new System.Data.OleDb.OleDbCommand("delete from ScanChecks", con);
-				cmd.ExecuteNonQuery();
-				con.Close();
+				using (System.Data.OleDb.OleDbConnection con = new OleDbConnection(strconndb))
+				{
+					con.Open();
+					System.Data.OleDb.OleDbCommand cmd = new System.Data.OleDb.OleDbCommand("delete from ScanChecks", con);
+					cmd.ExecuteNonQuery();
+					con.Close();
+				}
 			}
 			catch
 			{

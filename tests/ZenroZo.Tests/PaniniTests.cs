@@ -68,6 +68,11 @@ namespace ZenroZo.Tests
                 TestSupport.Pump(() => server.Checks.Length == 1, 60);
                 Assert.Equal("t021000021t123456789o1001", server.Checks[0][3]);
 
+                // Clear Track starts a new feeder poll, and the old one stops.
+                Timer poll = (Timer)TestSupport.Field(scan, "tmpaninifeed");
+                TestSupport.Click(scan.Controls["pbcleartrack"]);
+                Assert.False(poll.Enabled);
+
                 // The feeder is polled: a document put in later is scanned and sent on its own.
                 TestSupport.AddDocument("b", LineB);
                 TestSupport.Pump(() => server.Checks.Length == 2, 60);

@@ -1,5 +1,9 @@
 using System;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
+using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Text;
 using Xunit;
@@ -13,7 +17,8 @@ namespace ZenroZo.Tests
         public void ErrLoaderPutsEachMessageAtItsNumber()
         {
             TestSupport.Setup();
-            File.WriteAllText(DCCAPI.mstrPath + "\\DCC.ini", "Paper jam,12\r\nHopper Empty,212");
+            // A blank line and a line without a comma hold no message; the lines after them still load.
+            File.WriteAllText(DCCAPI.mstrPath + "\\DCC.ini", "Paper jam,12\r\n\r\nno number\r\nHopper Empty,212");
             Utility.errLoader();
             Assert.Equal("Paper jam", DCCAPI.arrErrorList[12]);
             Assert.Equal("Hopper Empty", DCCAPI.arrErrorList[212]);
@@ -62,6 +67,39 @@ namespace ZenroZo.Tests
                 byte[] clear = aes.CreateDecryptor().TransformFinalBlock(cipher, 0, cipher.Length);
                 Assert.Equal("p@ss word", Encoding.Unicode.GetString(clear));
             }
+        }
+
+        [Fact]
+        public void SnippetImagesReadsAllTenEntries()
+        {
+            int size = Marshal.SizeOf(typeof(Panini.CompressedImage));
+            IntPtr entries = Marshal.AllocHGlobal(size * 10);
+            byte[] png;
+            using (Bitmap bmp = new Bitmap(3, 2))
+            using (MemoryStream ms = new MemoryStream())
+            {
+                bmp.Save(ms, ImageFormat.Png);
+                png = ms.ToArray();
+            }
+            IntPtr buffer = Marshal.AllocHGlobal(png.Length);
+            Marshal.Copy(png, 0, buffer, png.Length);
+            for (int i = 0; i < 10; i++)
+            {
+                Panini.CompressedImage entry = new Panini.CompressedImage();
+                if (i == 7)
+                {
+                    entry.Buffer = buffer;
+                    entry.Length = png.Length;
+                }
+                Marshal.StructureToPtr(entry, entries + i * size, false);
+            }
+            object snippets = new Panini.SnippetImagesStruct();
+            snippets.GetType().GetField("Images", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(snippets, entries);
+
+            Assert.Equal(new Size(3, 2), ((Panini.SnippetImagesStruct)snippets).GetImage(7).Size);
+            Assert.Null(((Panini.SnippetImagesStruct)snippets).GetImage(2));
+            Marshal.FreeHGlobal(buffer);
+            Marshal.FreeHGlobal(entries);
         }
 
         [Fact]
