@@ -28,8 +28,8 @@ namespace ZenroZo
         private string Apiname;
         private int mlngItems; //Checks scanned
         public string startbutton; // check for start button is pressed
-        private DCCAPI.MICRCallBackDelegate d1;
-        private DCCAPI.UserStartCallBackDelegate d2;
+        private DCCAPI.MICRCallBackDelegate micrcallback;
+        private DCCAPI.UserStartCallBackDelegate userstartcallback;
 
         #endregion
 
@@ -315,18 +315,15 @@ namespace ZenroZo
             // set before any ReadValue call in this method.
             DCCAPI.mstrPath = System.IO.Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath);
 
-            string CheckStatus1 = INIFile.ReadValue("ScannerDetail", "Enable Start Button",
+            schkstart = INIFile.ReadValue("ScannerDetail", "Enable Start Button",
             DCCAPI.mstrPath + "\\Settings.INI");
             string doublefeed = INIFile.ReadValue("ScannerDetail", "Double Feed On",
             DCCAPI.mstrPath + "\\Settings.INI");
-            string dccmodel = INIFile.ReadValue("ScannerDetail", "Device",
+            scannerdevicename = INIFile.ReadValue("ScannerDetail", "Device",
             DCCAPI.mstrPath + "\\Settings.INI");
-            scannerdevicename = dccmodel;
-            schkstart = CheckStatus1;
 
-            appd.scandevice(dccmodel);
-            string str = appd.getapilist();
-            Apiname = str;
+            appd.scandevice(scannerdevicename);
+            Apiname = appd.getapilist();
             if (INIFile.ReadValue("ScannerDetail", "Run Program Minimized",
                DCCAPI.mstrPath + "\\Settings.INI").Equals("YES"))
             {
@@ -351,8 +348,6 @@ namespace ZenroZo
             pbfront.Visible = true;
 
 
-            Object eventSender = null;
-            EventArgs eventArgs = null;
             // The in-memory queue is recreated on each call. Calling this again discards rows that
             // have not been sent.
             createtable();
@@ -374,26 +369,26 @@ namespace ZenroZo
                     //setting the serial no and model no in the scan.csproj
                     StringBuilder sb = new StringBuilder(4096);
                     DCCAPI.DCCDiagnosticInfo(sb, 4096);
-                    string test = sb.ToString();
+                    string diagnosticinfo = sb.ToString();
 
                     // The diagnostic text is walked line by line, with characters trimmed and
                     // concatenated. When a line collapses to exactly "Model:", the characters up
                     // to the newline become the model label.
                     string line = null;
-                    for (int i = 0; i < test.Length; i++)
+                    for (int i = 0; i < diagnosticinfo.Length; i++)
                     {
                         string modelno = null;
-                        if (test[i].ToString() != "\n")
+                        if (diagnosticinfo[i].ToString() != "\n")
                         {
-                            line += test[i].ToString().Trim();
+                            line += diagnosticinfo[i].ToString().Trim();
                             if (line.Equals("Model:"))
                             {
-                                // This inner loop reads test[i + 1] and has no length check. It
-                                // relies on a newline following the model text.
-                                while (test[i].ToString() != "\n")
+                                // This inner loop reads diagnosticinfo[i + 1] and has no length
+                                // check. It relies on a newline following the model text.
+                                while (diagnosticinfo[i].ToString() != "\n")
                                 {
-                                    modelno += test[i + 1].ToString();
-                                    line += test[i + 1].ToString().Trim();
+                                    modelno += diagnosticinfo[i + 1].ToString();
+                                    line += diagnosticinfo[i + 1].ToString().Trim();
                                     i++;
                                 }
 
@@ -402,7 +397,7 @@ namespace ZenroZo
                                 // found. When no "Model:" line exists, nothing starts.
                                 if (schkstart.Equals("NO"))
                                 {
-                                    btnstartscan_Click(eventSender, eventArgs);
+                                    btnstartscan_Click(null, null);
                                 }
                                 else if (schkstart.Equals("YES"))
                                 {
@@ -411,7 +406,7 @@ namespace ZenroZo
                                 return;
                             }
                         }
-                        else if (test[i].ToString() == "\n")
+                        else if (diagnosticinfo[i].ToString() == "\n")
                         {
                             line = null;
                         }
@@ -577,9 +572,7 @@ namespace ZenroZo
             string strRelease2 = string.Empty;
             byte bytAdapter2 = 0;
             byte bytTarget2 = 0;
-            string strSpace70 = string.Empty;
-            int lngChkVal = 0;
-            lngChkVal = DCCAPI.BUICGetScannerInfo(ref bytAdapter2, ref bytTarget2, strVendor2, strProduct2, strRelease2, 0);
+            int lngChkVal = DCCAPI.BUICGetScannerInfo(ref bytAdapter2, ref bytTarget2, strVendor2, strProduct2, strRelease2, 0);
             bytAdapter = bytAdapter2;
             bytTarget = bytTarget2;
             strVendor = strVendor2;
@@ -609,13 +602,7 @@ namespace ZenroZo
         {
                 Utility.log("Sending check " + this.simagefrontname);
 
-                Object eventSender = null;
-                EventArgs eventArgs = null;
-
                 UpdateStatusBarText("Please Wait, Sending Data To DorbeTra");
-
-
-                var startTime = DateTime.Now;
 
 
                 string url = INIFile.ReadValue("ScannerDetail", "URL Data", DCCAPI.mstrPath + "\\Settings.INI");
@@ -645,8 +632,7 @@ namespace ZenroZo
                 xDoc.DocumentElement.AppendChild(xusername);
 
                 XmlNode xpassword = xDoc.CreateNode(XmlNodeType.Element, "password", null);
-                var strencrprapassword = cryptor.Encrypt(lblpassword.Text);
-                xpassword.InnerText = strencrprapassword;
+                xpassword.InnerText = cryptor.Encrypt(lblpassword.Text);
                 xDoc.DocumentElement.AppendChild(xpassword);
 
                 XmlNode xpropid = xDoc.CreateNode(XmlNodeType.Element, "PropId", null);
@@ -675,11 +661,10 @@ namespace ZenroZo
                 xSSN.InnerText = lblsnno.Text;
                 xDoc.DocumentElement.AppendChild(xSSN);
 
-                HttpWebRequest webRequest = default(HttpWebRequest);
                 HttpWebResponse response = null;
 
 
-                webRequest = (HttpWebRequest)WebRequest.Create(url);
+                HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(url);
                 XmlTextReader reader = null;
                 try
                 {
@@ -709,7 +694,6 @@ namespace ZenroZo
                         var xmlDoc = new XmlDocument();
                         xmlDoc.XmlResolver = null;
                         xmlDoc.Load(reader);
-                        XmlNode parentNode = xmlDoc.GetElementById("SqlException");
 
                         // An SqlException/Error element in a 200 response means the server did not
                         // store the check. The method returns before the queue row is marked as
@@ -722,7 +706,7 @@ namespace ZenroZo
                           , "WelbeLio Check Capture System");
                             reader.Close();
                             response.Close();
-                            return; ;
+                            return;
                         }
                         reader.Close();
                         UpdateStatusBarText("Transmistion completed, Next check is being sent.");
@@ -782,15 +766,15 @@ namespace ZenroZo
                 catch (WebException ex)
                 {
                     Utility.log("Last check was not processed. (Error: "
-                  + ex.Message.ToString() + ")");
+                  + ex.Message + ")");
 
                     if (Apiname.Equals("DCC", StringComparison.CurrentCultureIgnoreCase))
                     {
                         if (schkstart == "YES")
                         {
-                            UpdateStatusBarText(ex.Message.ToString());
+                            UpdateStatusBarText(ex.Message);
                             MessageBox.Show("Last check was not processed. (Error: "
-                         + ex.Message.ToString() + ")"
+                         + ex.Message + ")"
                          , "WelbeLio Check Capture System");
 
                             // In queued mode, a failed send drops every queued row, and rows after
@@ -805,14 +789,14 @@ namespace ZenroZo
                             // then the start button is clicked again to restart scanning.
                             stopdccerrorcode = 220;
                             DCCAPI.bStopScan = true;
-                            stopdccerrormsg = ex.Message.ToString();
+                            stopdccerrormsg = ex.Message;
                             MessageBox.Show("Last check was not processed. (Error: "
-                              + ex.Message.ToString() + ") "
+                              + ex.Message + ") "
                         , "WelbeLio Check Capture System");
 
                             UpdateStatusBarText("Please Insert Check");
                             btnstartscan.Text = "Start Scanning";
-                            btnstartscan_Click(eventSender, eventArgs);
+                            btnstartscan_Click(null, null);
 
                         }
                     }
@@ -820,9 +804,9 @@ namespace ZenroZo
                     {
                         if (schkstart == "YES")
                         {
-                            UpdateStatusBarText(ex.Message.ToString());
+                            UpdateStatusBarText(ex.Message);
                             MessageBox.Show("Last check was not processed. (Error: "
-                         + ex.Message.ToString() + ")"
+                         + ex.Message + ")"
                          , "WelbeLio Check Capture System");
 
                             dstempdata.Clear();
@@ -834,9 +818,9 @@ namespace ZenroZo
                         }
                         else if (schkstart == "NO")
                         {
-                            UpdateStatusBarText(ex.Message.ToString());
+                            UpdateStatusBarText(ex.Message);
                             MessageBox.Show("Last check was not processed. (Error: "
-                              + ex.Message.ToString() + ")"
+                              + ex.Message + ")"
                         , "WelbeLio Check Capture System");
                             StopFeeding();
                             paninibadscan = "PaniniBadScan";
@@ -846,9 +830,9 @@ namespace ZenroZo
                     {
                         if (schkstart == "YES")
                         {
-                            UpdateStatusBarText(ex.Message.ToString());
+                            UpdateStatusBarText(ex.Message);
                             MessageBox.Show("Last check was not processed. (Error: "
-                         + ex.Message.ToString() + ")"
+                         + ex.Message + ")"
                          , "WelbeLio Check Capture System");
 
                             dstempdata.Clear();
@@ -858,9 +842,9 @@ namespace ZenroZo
                         }
                         else if (schkstart == "NO")
                         {
-                            UpdateStatusBarText(ex.Message.ToString());
+                            UpdateStatusBarText(ex.Message);
                             MessageBox.Show("Last check was not processed. (Error: "
-                              + ex.Message.ToString() + ")"
+                              + ex.Message + ")"
                         , "WelbeLio Check Capture System");
                             canonbatch();
                            
@@ -879,15 +863,15 @@ namespace ZenroZo
                 catch (Exception ex)
                 {
                     Utility.log("Last check was not processed. (Error: "
-                  + ex.Message.ToString() + ")");
+                  + ex.Message + ")");
 
                     if (Apiname.Equals("DCC", StringComparison.CurrentCultureIgnoreCase))
                     {
                         if (schkstart == "YES")
                         {
-                            UpdateStatusBarText(ex.Message.ToString());
+                            UpdateStatusBarText(ex.Message);
                             MessageBox.Show("Last check was not processed. (Error: "
-                         + ex.Message.ToString() + ")"
+                         + ex.Message + ")"
                          , "WelbeLio Check Capture System");
 
                             dstempdata.Clear();
@@ -898,14 +882,14 @@ namespace ZenroZo
                         {
                             stopdccerrorcode = 220;
                             DCCAPI.bStopScan = true;
-                            stopdccerrormsg = ex.Message.ToString();
+                            stopdccerrormsg = ex.Message;
                             MessageBox.Show("Last check was not processed. (Error: "
-                              + ex.Message.ToString() + ") "
+                              + ex.Message + ") "
                         , "WelbeLio Check Capture System");
 
                             UpdateStatusBarText("Please Insert Check");
                             btnstartscan.Text = "Start Scanning";
-                            btnstartscan_Click(eventSender, eventArgs);
+                            btnstartscan_Click(null, null);
 
                         }
                     }
@@ -913,9 +897,9 @@ namespace ZenroZo
                     {
                         if (schkstart == "YES")
                         {
-                            UpdateStatusBarText(ex.Message.ToString());
+                            UpdateStatusBarText(ex.Message);
                             MessageBox.Show("Last check was not processed. (Error: "
-                         + ex.Message.ToString() + ")"
+                         + ex.Message + ")"
                          , "WelbeLio Check Capture System");
 
                             dstempdata.Clear();
@@ -926,9 +910,9 @@ namespace ZenroZo
                         }
                         else if (schkstart == "NO")
                         {
-                            UpdateStatusBarText(ex.Message.ToString());
+                            UpdateStatusBarText(ex.Message);
                             MessageBox.Show("Last check was not processed. (Error: "
-                              + ex.Message.ToString() + ")"
+                              + ex.Message + ")"
                         , "WelbeLio Check Capture System");
                             StopFeeding();
                             paninibadscan = "PaniniBadScan";
@@ -938,9 +922,9 @@ namespace ZenroZo
                     {
                         if (schkstart == "YES")
                         {
-                            UpdateStatusBarText(ex.Message.ToString());
+                            UpdateStatusBarText(ex.Message);
                             MessageBox.Show("Last check was not processed. (Error: "
-                         + ex.Message.ToString() + ")"
+                         + ex.Message + ")"
                          , "WelbeLio Check Capture System");
 
                             dstempdata.Clear();
@@ -950,9 +934,9 @@ namespace ZenroZo
                         }
                         else if (schkstart == "NO")
                         {
-                            UpdateStatusBarText(ex.Message.ToString());
+                            UpdateStatusBarText(ex.Message);
                             MessageBox.Show("Last check was not processed. (Error: "
-                              + ex.Message.ToString() + ")"
+                              + ex.Message + ")"
                         , "WelbeLio Check Capture System");
 
                             canonbatch();
@@ -1185,10 +1169,10 @@ namespace ZenroZo
             // Setup the callback
             if (DCCAPI.MICRCallBackYN == true)
             {
-                d1 = new DCCAPI.MICRCallBackDelegate(DCCAPI.MICRCallBack);
+                micrcallback = new DCCAPI.MICRCallBackDelegate(DCCAPI.MICRCallBack);
                 // Callback mask 1048576 is 0x100000. With a MICR callback, parameter 218 is set to
                 // 8, and without one it is set to 6.
-                iCallBackRet = DCCAPI.funcSetUpCallBack(1048576u, d1);
+                iCallBackRet = DCCAPI.funcSetUpCallBack(1048576u, micrcallback);
                 DCCAPI.ibatchitemsCB = 0;
                 iCallBackRet = DCCAPI.BUICSetParam(218, 8);
             }
@@ -1221,7 +1205,6 @@ namespace ZenroZo
                     // break.
                     if (DCCAPI.BUICGetParam(215) == 0)
                     {
-                        DCCAPI.sEndTxt = DCCAPI.sEndTxt;
                         DCCAPI.lBMPTextHeight = 17;
                         DCCAPI.lVETOffset = 800;
                         DCCAPI.bPrintBMPFlag = true;
@@ -1249,8 +1232,8 @@ namespace ZenroZo
             // 0x20000000.
             if (DCCAPI.BUICGetParam(167) == 7200)
             {
-                d2 = new DCCAPI.UserStartCallBackDelegate(DCCAPI.UserStart_Callback);
-                DCCAPI.funcSetUpCallBack(536870912u, d2);
+                userstartcallback = new DCCAPI.UserStartCallBackDelegate(DCCAPI.UserStart_Callback);
+                DCCAPI.funcSetUpCallBack(536870912u, userstartcallback);
             }
 
 
@@ -1767,10 +1750,7 @@ namespace ZenroZo
             if (iret < 0)
                 Utility.errHandler(ref iret);
 
-            string sOCRData = sMICRData.ToString();
-            string sMICRData1 = MICRData.ToString();
-
-            iret = DCCAPI.DCCResolveTwoPassMICR(sOCRData, sMICRData1, MICRData2);
+            iret = DCCAPI.DCCResolveTwoPassMICR(sMICRData, MICRData.ToString(), MICRData2);
 
 
             lstMICR.Items.Clear();
@@ -1874,8 +1854,6 @@ namespace ZenroZo
             {
                 // This start up call is asynchronous, so don't
                 // assume that the device is started when this call returns.
-                StringBuilder ErrorMsg = new StringBuilder();
-                StringBuilder SN = new StringBuilder();
                 deviceID = Panini.API.StartUp(Handle, WM_PANINI);
                 Thread.Sleep(500);
 
@@ -2022,7 +2000,6 @@ namespace ZenroZo
                 btnstartscan.Enabled = true;
             }
            
-            StringBuilder ErrorMsg = new StringBuilder(200);
             Panini.API.StopFeeding(deviceID);
 
         }
@@ -2169,14 +2146,14 @@ namespace ZenroZo
                             // Panini files are named by second, for example
                             // "F_20240101-093015.tif", instead of by item number.
                             String dateString = currTime.ToString("yyyyMMdd-HHmmss");
-                            simagefrontname = DCCAPI.mstrPath + "\\Images\\F_" + dateString + ".tif"; ;
-                            simagebackname = DCCAPI.mstrPath + "\\Images\\B_" + dateString + ".tif"; ;
+                            simagefrontname = DCCAPI.mstrPath + "\\Images\\F_" + dateString + ".tif";
+                            simagebackname = DCCAPI.mstrPath + "\\Images\\B_" + dateString + ".tif";
 
                            
 
-                            pbfront.Image = (Image)images.GetImage(0);
+                            pbfront.Image = images.GetImage(0);
                             pbfront.Image.Save(simagefrontname);                             
-                            pbback.Image = (Image)images.GetImage(2);                          
+                            pbback.Image = images.GetImage(2);                          
                             pbfront.Update();
                             pbback.Image.Save(simagebackname);
 
@@ -2276,9 +2253,7 @@ namespace ZenroZo
                 Csd.GetScannerInfo(strScannerinfo);
                 lblmodel.Text = strScannerinfo.ToString();
 
-                int strscannersno = 290;
-
-                lblsnno.Text = strscannersno.ToString();
+                lblsnno.Text = "290";
 
                 Csd.ParSet(2, true);
                 Csd.ParSet(3, 1);
@@ -2350,7 +2325,6 @@ namespace ZenroZo
 
 
 
-            string strErr = string.Empty;
             if (bProbed)
             {
                 ScanCRNet.Utility.ScanUtility.GetErrorMsg(nStatus);
@@ -2596,7 +2570,6 @@ namespace ZenroZo
 
         private void Scan_Resize(object sender, EventArgs e)
         {
-            FormWindowState fws = this.WindowState;
         }
 
         private void notifyIconCheckScanning_MouseDoubleClick(object sender, MouseEventArgs e)
@@ -2983,7 +2956,7 @@ namespace ZenroZo
         /// </summary>
         public string CleanMICRLine(string strmicrline)
         {
-            strmicrline = strmicrline.Trim(); ;
+            strmicrline = strmicrline.Trim();
             strmicrline = strmicrline.ToLower();
             for (int i = 0; i < strmicrline.Length; i++)
             {
