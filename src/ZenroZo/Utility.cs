@@ -55,16 +55,15 @@ namespace ZenroZo
                     // Peek returns -1 at end of file, so the loop stops there.
                     while (sr.Peek() > 0)
                     {
-                        string readInLine = sr.ReadLine();
-                        sLine = readInLine;
+                        sLine = sr.ReadLine();
                         // nEqual is the position just past the first comma, or 0 when the line has no
                         // comma. Such a line, a blank one among them, holds no message and is skipped.
-                        nEqual = readInLine.IndexOf(',') + 1;
+                        nEqual = sLine.IndexOf(',') + 1;
                         if (nEqual == 0) continue;
-                        sErr = readInLine.Substring(0, Math.Min(sLine.Length, nEqual - 1));
+                        sErr = sLine.Substring(0, nEqual - 1);
                         // Takes the text after the comma and parses it as an integer. A non-numeric
                         // value throws FormatException out of errLoader.
-                        nMsgNum = int.Parse(sLine.Substring(sLine.Length - Math.Min(sLine.Length, sLine.Length - nEqual)).Trim());
+                        nMsgNum = int.Parse(sLine.Substring(nEqual).Trim());
                         DCCAPI.arrErrorList[nMsgNum] = sErr;
                     }
                     sr.Close();
@@ -78,13 +77,6 @@ namespace ZenroZo
         /// <returns>flase when does not exist and true if exists</returns> 
         public static bool DirExists(string sPath)
         {
-            try
-            {
-                Object fso = new Object();
-            }
-            catch (Exception ex)
-            {
-            }
             return Directory.Exists(sPath);
         }
 
@@ -95,13 +87,6 @@ namespace ZenroZo
         /// <returns>true when the file exists or false when it does not exist</returns> 
         public static bool FileExists(string lsFilename)
         {
-            try
-            {
-                Object fso = new Object();
-            }
-            catch (Exception ex)
-            {
-            }
             return File.Exists(lsFilename);
         }
         /// <summary>
@@ -111,17 +96,17 @@ namespace ZenroZo
         public static string SortTblLoader()
         {
             string sLine = string.Empty;
-            string sErr = string.Empty;
+            string sTable = string.Empty;
             if (File.Exists(DCCAPI.mstrPath + @"\" + "szSortTable.txt"))
             {
                 StreamReader sr = new StreamReader(DCCAPI.mstrPath + @"\" + "szSortTable.txt");
                 while (sr.Peek() > 0)
                 {
                     sLine = sr.ReadLine();
-                    sErr = sErr + sLine;
+                    sTable = sTable + sLine;
                 }
                 sr.Close();
-                return sErr;
+                return sTable;
             }
             else
             {
