@@ -26,11 +26,11 @@ namespace ZenroZo
         /// </summary>
         private void btnlogin_Click(object sender, EventArgs e)
         {
-            Scan frm2 = new Scan();
-            frm2.lblpropid.Text = txtpropid.Text;
-            frm2.lblloginname.Text = txtloginname.Text;
-            frm2.lblpassword.Text = txtpassword.Text;
-            frm2.Show();
+            Scan frmscan = new Scan();
+            frmscan.lblpropid.Text = txtpropid.Text;
+            frmscan.lblloginname.Text = txtloginname.Text;
+            frmscan.lblpassword.Text = txtpassword.Text;
+            frmscan.Show();
             this.Hide();
         }
 

@@ -99,7 +99,6 @@ namespace ZenroZo
 				request.Method = "HEAD";
 				using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
 				{
-					var statusCode = response.StatusCode;
 				}
 			}
 			catch
@@ -185,17 +184,17 @@ namespace ZenroZo
 								// credentials go straight to Scan.
 								if (this.lblresetscanner.Text == "Reset")
 								{
-									Scan frm2 = new Scan();
-									frm2.lblpropid.Text = this.lblpropid.Text;
-									frm2.lblloginname.Text = this.lblloginname.Text;
-									frm2.lblpassword.Text = this.lblpassword.Text;
-									frm2.Show();
+									Scan frmscan = new Scan();
+									frmscan.lblpropid.Text = this.lblpropid.Text;
+									frmscan.lblloginname.Text = this.lblloginname.Text;
+									frmscan.lblpassword.Text = this.lblpassword.Text;
+									frmscan.Show();
 									this.Hide();
 								}
 								else
 								{
-									Login frm2 = new Login();
-									frm2.Show();
+									Login frmlogin = new Login();
+									frmlogin.Show();
 									this.Hide();
 								}
 							}
@@ -256,7 +255,6 @@ namespace ZenroZo
 			bool bretvalue = false;
 			if (deviceID < 1)
 			{
-				StringBuilder serialNumber = new StringBuilder();
 				try
 				{
 					try
@@ -291,8 +289,8 @@ namespace ZenroZo
 						// applies.
 						for (int i = 1; i < 50000; i++)
 						{
-							StringBuilder serialNumber1 = new StringBuilder();
-							int iRes = API.GetSerialNumber(deviceID, serialNumber1, 15);
+							StringBuilder serialNumber = new StringBuilder();
+							int iRes = API.GetSerialNumber(deviceID, serialNumber, 15);
 							Thread.Sleep(2000);
 							if (stopwatch.Elapsed.TotalMilliseconds >= 25000)
 							{
@@ -302,7 +300,6 @@ namespace ZenroZo
 							}
 							if (iRes == 1)
 							{
-								string str = serialNumber1.ToString();
 								stopwatch.Stop();
 								// The device is shut down once it answers. Here StartUp only
 								// proves the scanner is reachable before login.
@@ -313,8 +310,8 @@ namespace ZenroZo
 						}
 						if (bretvalue == true)
 						{
-							Login frm2 = new Login();
-							frm2.Show();
+							Login frmlogin = new Login();
+							frmlogin.Show();
 							this.Hide();
 						}
 						else if (bretvalue == false)
@@ -463,18 +460,18 @@ namespace ZenroZo
 
 					if (lblresetscanner.Text == "Reset")
 					{
-						Scan frm2 = new Scan();
-						frm2.lblpropid.Text = this.lblpropid.Text;
-						frm2.lblloginname.Text = this.lblloginname.Text;
-						frm2.lblpassword.Text = this.lblpassword.Text;
-						frm2.Show();
+						Scan frmscan = new Scan();
+						frmscan.lblpropid.Text = this.lblpropid.Text;
+						frmscan.lblloginname.Text = this.lblloginname.Text;
+						frmscan.lblpassword.Text = this.lblpassword.Text;
+						frmscan.Show();
 						this.Hide();
 					}
 					else
 					{
 
-						Login frm2 = new Login();
-						frm2.Show();
+						Login frmlogin = new Login();
+						frmlogin.Show();
 						this.Hide();
 					}
 				}
@@ -513,8 +510,6 @@ namespace ZenroZo
 		{
 			// Zero means success. Other codes are logged to Errors.log and shown to the user.
 			if (0 == nStatus) { return; }
-
-			string strErrorMessage = string.Empty;
 
 			// The branch depends on whether the probe flag is already set. Only the unprobed
 			// branch sets canonstat to "NO", which Probe reads.
